@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PanelAnimation : MonoBehaviour {
+	void RunAnimationStart(){
+		gameObject.GetComponent<Animator>().SetBool("Start", true);
+	}
+}
