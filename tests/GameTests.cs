@@ -156,6 +156,7 @@ public class GameTests {
 		Wait(2);
 		Assert.Equal(dog.transform.position.z, Find("Terrain").transform.position.z, 1);
 		Assert.Equal(dog.transform.position.z + 8, Find("Main Camera").transform.position.z, 1);
+		Assert.NotNull(Find("Cat(Clone)"));
 		UnityEngine.Object.Destroy(Find("Cat(Clone)"));
 		Input.touchCount = 1;
 		Wait(3);
@@ -219,6 +220,7 @@ public class GameTests {
 		}
 		Input.acceleration = Vector3.zero;
 		Wait(2);
+		Assert.Equal(0, ball.GetComponent<Rigidbody>().velocity.y);
 		Assert.DoesNotContain(effect, Engine.objects);
 		Assert.True(Count("sound GetBallSound") > items);
 		Assert.True(Find("ObstacleGenerator").transform.position.y < generator);
@@ -268,9 +270,11 @@ public class GameTests {
 		Load("MetalBall");
 		Wait(0.1f);
 		GameObject obstacle = Engine.objects.Last(g => g.name == "Obstacle(Clone)");
+		Transform balls = obstacle.transform.Cast<Transform>().Last();
+		Assert.NotEmpty(balls);
 		obstacle.SendMessage("SetAllBall", 1);
 		Engine.Frame();
-		Assert.Empty(obstacle.GetComponent<MyObstacleLevel>().AllBallLevel.transform.Cast<Transform>());
+		Assert.Empty(balls);
 	}
 	
 	[Fact]
