@@ -10,6 +10,7 @@ public class BGSoundController : MonoBehaviour {
 			gameObject.name = "BGSoundPlay";
 		}else{
 			Destroy(gameObject);
+			return;
 		}
 		DontDestroyOnLoad(gameObject);
 		gameObject.GetComponent<AudioSource>().Play();

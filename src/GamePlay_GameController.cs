@@ -33,14 +33,16 @@ public class GamePlay_GameController : MonoBehaviour {
 		SetInitial();
 	}
 	
+	// Key presses are read once per frame; a physics step may run zero or several times in one.
+	void Update () {
+		CheckQuitGame();
+	}
 	/// <summary>
 	/// Runs per physics step, so the drain rate depends on the fixed timestep rather than frame
 	/// rate.
 	/// </summary>
 	void FixedUpdate () {
 		FillHeart();
-		
-		CheckQuitGame();
 	}
 	void SetInitial(){
 		nowHeartFill = 100;

@@ -47,8 +47,8 @@ public class MyDogController : MonoBehaviour {
 			}
 		}
 		
-		// The else branch clears isTap whenever the start fails, including while the dog is still
-		// running.
+		// isTap is cleared only once the finger is lifted, so a held touch does not start the dog
+		// again after a catch.
 		if(Input.touchCount > 0  && !isActive && !isTap && !isGameOver){
 			Dog_RunSound.Play();
 			myAnimator.SetBool("Run", true);
@@ -59,7 +59,7 @@ public class MyDogController : MonoBehaviour {
 				isNotFirst = true;
 				TapToPlay.SetActive(false);
 			}
-		}else{
+		}else if(Input.touchCount == 0){
 			isTap = false;
 		}
 	}

@@ -12,6 +12,8 @@ namespace UnityEngine {
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		public static List<GameObject> objects = new List<GameObject>();
 		public static bool quit;
+		// Physics steps in a frame: none in a frame shorter than the step, two in a frame twice as long.
+		public static int fixedSteps = 1;
 		internal static string pending;
 		internal static float time;
 		static List<(MonoBehaviour, IEnumerator, float)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
@@ -26,7 +28,7 @@ namespace UnityEngine {
 					Invoke(b, "Start", null);
 				}
 			}
-			foreach(string method in new[]{ "Update", "FixedUpdate" }){
+			foreach(string method in new[]{ "Update" }.Concat(Enumerable.Repeat("FixedUpdate", fixedSteps))){
 				foreach(MonoBehaviour b in behaviours){
 					if(b.started && b.gameObject.activeInHierarchy){
 						Invoke(b, method, null);

@@ -23,6 +23,7 @@ public class GameTests {
 		AudioListener.pause = false;
 		Input.acceleration = Vector3.zero;
 		Engine.quit = false;
+		Engine.fixedSteps = 1;
 		Scenes.Register();
 	}
 	
@@ -142,14 +143,30 @@ public class GameTests {
 	}
 	
 	[Fact]
+	public void BackKeyInARoundIsReadOnceAFrame () {
+		Load("GamePlay");
+		Engine.fixedSteps = 0;
+		Press(KeyCode.Escape);
+		Assert.NotNull(Find("QuitGameUI"));
+		Scenes.buttons["no"]();
+		Engine.fixedSteps = 2;
+		Press(KeyCode.Escape);
+		Assert.False(Engine.quit);
+		Assert.NotNull(Find("QuitGameUI"));
+	}
+	
+	[Fact]
 	public void DogCatchesThenMissesAndTheBestScoreIsKept () {
 		MyGooglePlayServiceUtil.LogInGooglePlay();
 		Load("GamePlay");
 		Wait(0.1f);
 		GameObject dog = Find("Dog");
 		Find("Cat(Clone)").transform.position = new Vector3(0, 0, -3);
-		Input.touchCount = 1;
-		Wait(0.5f);
+		for(int i = 0; i < 25; i++){
+			Input.touchCount = 1;
+			Engine.Frame();
+		}
+		Assert.Equal(1, Count("sound Dog_RunSound"));
 		Assert.Null(Find("TapToPlay"));
 		Assert.Equal(1, Count("text Score_Show: 1"));
 		Assert.Equal(1, Count("sound Cat_CatchSound"));
