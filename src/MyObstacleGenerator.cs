@@ -21,7 +21,7 @@ public class MyObstacleGenerator : MonoBehaviour {
 			// down for the next one.
 			if(Vector3.Distance(transform.position, player.transform.position) < 20){
 				int rand = Random.Range(0, Obstacles.Length);
-				GameObject temp  = ((GameObject)Instantiate(Obstacles[rand], transform.position, transform.rotation));
+				Instantiate(Obstacles[rand], transform.position, transform.rotation);
 				count ++;
 				
 				transform.position += new Vector3(0, -2f, 0);

@@ -23,11 +23,9 @@ public class MyTerrainMove : MonoBehaviour {
 		int position = Random.Range(0, 2);
 		
 		if(position == 0){
-			Vector3 temp = new Vector3(5.5f, 0, GenatarorPosition.transform.position.z + Random.Range(-7, 8));
-			Instantiate(cats[nameCat], temp, transform.rotation);
+			Instantiate(cats[nameCat], new Vector3(5.5f, 0, GenatarorPosition.transform.position.z + Random.Range(-7, 8)), transform.rotation);
 		}else{
-			Vector3 temp = new Vector3(-5.5f, 0, GenatarorPosition.transform.position.z + Random.Range(-7, 8));
-			Instantiate(cats[nameCat], temp, transform.rotation);
+			Instantiate(cats[nameCat], new Vector3(-5.5f, 0, GenatarorPosition.transform.position.z + Random.Range(-7, 8)), transform.rotation);
 		}
 	}
 	
