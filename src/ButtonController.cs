@@ -26,10 +26,10 @@ public class ButtonController : MonoBehaviour {
 	public void RateMe(){
 		Application.OpenURL("market://details?id=com.example.game");
 	}
-	IEnumerator LoadScene(string temp){
+	IEnumerator LoadScene(string sceneName){
 		clickSound.Play();
 		// The delay lets the click sound play before the scene switches.
 		yield return new WaitForSeconds(0.7f);
-		Application.LoadLevel(temp);
+		Application.LoadLevel(sceneName);
 	}
 }

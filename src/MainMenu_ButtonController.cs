@@ -27,12 +27,12 @@ public class MainMenu_ButtonController : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator LoadScene(string temp){
+	IEnumerator LoadScene(string sceneName){
 		
 		// Waits the length of the fade so the load happens once the screen is covered.
 		float waitTime = gameObject.GetComponent<Fading>().BeginFade(1);
 		
 		yield return new WaitForSeconds(waitTime);
-		Application.LoadLevel(temp);
+		Application.LoadLevel(sceneName);
 	}
 }

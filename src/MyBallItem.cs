@@ -16,8 +16,8 @@ public class MyBallItem : MonoBehaviour {
 		}
 	}
 	
-	void SetActive(Vector3 temp){
-		target = temp;
+	void SetActive(Vector3 targetPosition){
+		target = targetPosition;
 		isActive = true;
 	}
 }

@@ -19,13 +19,13 @@ public class MyTerrainMove : MonoBehaviour {
 	/// A cat spawns at x = 5.5 or -5.5, within -7 to 7 of the generator's z.
 	/// </summary>
 	void GenerateCat(){
-		int nameCat = Random.Range(0, cats.Length);
+		int catIndex = Random.Range(0, cats.Length);
 		int position = Random.Range(0, 2);
 		
 		if(position == 0){
-			Instantiate(cats[nameCat], new Vector3(5.5f, 0, GenatarorPosition.transform.position.z + Random.Range(-7, 8)), transform.rotation);
+			Instantiate(cats[catIndex], new Vector3(5.5f, 0, GenatarorPosition.transform.position.z + Random.Range(-7, 8)), transform.rotation);
 		}else{
-			Instantiate(cats[nameCat], new Vector3(-5.5f, 0, GenatarorPosition.transform.position.z + Random.Range(-7, 8)), transform.rotation);
+			Instantiate(cats[catIndex], new Vector3(-5.5f, 0, GenatarorPosition.transform.position.z + Random.Range(-7, 8)), transform.rotation);
 		}
 	}
 	

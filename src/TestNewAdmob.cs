@@ -7,12 +7,12 @@ public class TestNewAdmob : MonoBehaviour {
 		StartCoroutine("LoadScene", Application.loadedLevelName);
 	}
 	
-	IEnumerator LoadScene(string temp){
+	IEnumerator LoadScene(string sceneName){
 		
 		// BeginFade returns how long the fade takes, and the scene is reloaded after that wait.
 		float waitTime = gameObject.GetComponent<Fading>().BeginFade(1);
 		
 		yield return new WaitForSeconds(waitTime);
-		Application.LoadLevel(temp);
+		Application.LoadLevel(sceneName);
 	}
 }
