@@ -24,7 +24,7 @@ public class ButtonController : MonoBehaviour {
 	}
 	
 	public void RateMe(){
-		Application.OpenURL("market://details?id=com.example.game");
+		Application.OpenURL(StaticWord.androidMarket);
 	}
 	IEnumerator LoadScene(string sceneName){
 		clickSound.Play();
